@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Preloader : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+
+    public void endAnimation()
+    {
+        CustomUnitySingletonPersistent<TransitionManager>.Instance.navigateToScene("Titlescreen");
+    }
+}
