@@ -30,5 +30,7 @@ public static class Extensions
     public static void shiftEulerY(this Transform t, float offset) { t.eulerAngles = new Vector3(t.eulerAngles.x, t.eulerAngles.y + offset, t.eulerAngles.z); }
     public static void shiftEulerZ(this Transform t, float offset) { t.eulerAngles = new Vector3(t.eulerAngles.x, t.eulerAngles.y, t.eulerAngles.z + offset); }
 	
+	// Position of item in the array, -1 when absent (Credits finds its clicked button this way).
+	public static int IndexOf<T>(this T[] array, T item) { return System.Array.IndexOf(array, item); }
 	
 }

@@ -56,7 +56,7 @@ public class MoreGamesButton : MonoBehaviour
 			case Unibill.Impl.BillingPlatform.GooglePlay:
 				UtilParking.OpenURL(GooglePlayUrl);
 				break;
-			case Unibill.Impl.BillingPlatform.AmazonAppStore:
+			case Unibill.Impl.BillingPlatform.AmazonAppstore:
 				UtilParking.OpenURL(AmazonUrl);
 				break;
 			case Unibill.Impl.BillingPlatform.iOS_AppStore:

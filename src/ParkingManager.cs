@@ -100,8 +100,8 @@ public class ParkingManager : CustomUnitySingleton<ParkingManager>
 	public void cinematicComplete()
 	{
 		cinematicIntro.SetActive(false);
-		// cameraType true selects the fixed camera, false the follow camera.
-		CameraManager.Instance.type = DataManager.Instance.persistentObject.cameraType ? CameraManager.GameCameraType.GAMEPLAY_FIXED : CameraManager.GameCameraType.GAMEPLAY_FOLLOW;
+		// cameraType true selects the free camera, false the follow camera.
+		CameraManager.Instance.type = DataManager.Instance.persistentObject.cameraType ? CameraManager.GameCameraType.free : CameraManager.GameCameraType.follow;
 	
 		if (!isTutorialDone && GameManager.Instance.gameType == GameManager.GameType.web) {
 			LevelUIManager.Instance.startTutorial();
