@@ -234,3 +234,14 @@ public class TweenScale : UITweener
 		transform.localScale = Vector3.Lerp(from, to, factor);
 	}
 }
+
+public class TweenAlpha : UITweener
+{
+	public float from = 0f;
+	public float to = 1f;
+
+	protected override void OnUpdate(float factor)
+	{
+		GetComponent<UIWidget>().alpha = Mathf.Lerp(from, to, factor);
+	}
+}
