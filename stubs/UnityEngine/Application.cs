@@ -92,7 +92,7 @@ namespace UnityEngine
 	{
 		public static int width = 1280, height = 720;
 		public static float dpi = 96f;
-		public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
+		public static Resolution currentResolution { get { return new Resolution { width = width, height = height }; } }
 	}
 
 	public static class SystemInfo

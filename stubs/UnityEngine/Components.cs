@@ -63,7 +63,7 @@ namespace UnityEngine
 	public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
 	public class RequireComponent : Attribute { public RequireComponent(Type type) { } }
 
-	public enum KeyCode { None, Space, Escape, UpArrow, DownArrow, LeftArrow, RightArrow }
+	public enum KeyCode { None, Space, Escape }
 	[Flags]
 	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
 	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
