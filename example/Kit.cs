@@ -84,6 +84,35 @@ public static class Kit
 		return go;
 	}
 
+	/// <summary>The UI root on the UI layer, with its UI camera as first child.</summary>
+	public static GameObject UIRoot()
+	{
+		GameObject root = Obj("UIRoot");
+		root.layer = UILayer;
+		Add<Camera>(Make<UICamera>("UICamera", root).gameObject);
+		return root;
+	}
+
+	public static NavigateToScene Navigate(string name, GameObject parent, string scene)
+	{
+		return Make<NavigateToScene>(name, parent, n => n.sceneName = scene);
+	}
+
+	/// <summary>A knob at a screen position whose changes go to method on target.</summary>
+	public static UICustomKnob Knob(string name, GameObject parent, Vector3 at, GameObject target, string method)
+	{
+		GameObject go = Obj(name, parent);
+		go.transform.position = at;
+		return Add<UICustomKnob>(go, k =>
+		{
+			k.knobSprite = Sprite("Knob", go, "knob");
+			k.circularBar = Sprite("Bar", go, "knob_bar");
+			k.knobSprite.transform.position = k.circularBar.transform.position = at;
+			k.targetObject = target;
+			k.onValueChange = method;
+		});
+	}
+
 	public static T[] Array<T>(params T[] items) { return items; }
 
 	public static List<EventDelegate> Calls(MonoBehaviour target, string method)

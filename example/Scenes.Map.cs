@@ -15,18 +15,6 @@ public static partial class Scenes
 			return go;
 		}
 
-		UICustomKnob Knob(string name, GameObject parent, float x, GameObject target, string method)
-		{
-			return Kit.Make<UICustomKnob>(name, parent, k =>
-			{
-				k.transform.position = new Vector3(x, 200f, 0f);
-				k.knobSprite = Kit.Add<UISprite>(k.gameObject, s => s.spriteName = "knob");
-				k.circularBar = Kit.Sprite("Bar", k.gameObject, "knob_bar");
-				k.targetObject = target;
-				k.onValueChange = method;
-			});
-		}
-
 		// Each start faces its spots straight ahead (the last one wins); levels 3, 6 and 9 have two.
 		ParkingManager parking = Kit.Make<ParkingManager>("ParkingManager");
 		parking.levelArray = new ParkingManager.LevelClass[9];
@@ -69,13 +57,10 @@ public static partial class Scenes
 		cameras.gameCamera = Kit.Make<Camera>("GameCamera", cameras.gameObject);
 		cameras.gameCamera.gameObject.tag = "MainCamera";
 
-		GameObject ui = Kit.Obj("UIRoot");
-		ui.layer = Kit.UILayer;
-		UICamera uiCamera = Kit.Make<UICamera>("UICamera", ui);
-		Kit.Add<Camera>(uiCamera.gameObject);
+		GameObject ui = Kit.UIRoot();
 
 		LevelUIManager levelUI = Kit.Make<LevelUIManager>("LevelUIManager", ui);
-		levelUI.uiCamera = uiCamera;
+		levelUI.uiCamera = ui.transform.GetChild(0).GetComponent<UICamera>();
 		levelUI.introPanel = Kit.Obj("IntroPanel", ui);
 
 		GameObject hud = levelUI.hudPanel = Kit.Obj("HUD", ui);
@@ -112,8 +97,8 @@ public static partial class Scenes
 		pause.soundPanel = Kit.Obj("SoundPanel", pause.gameObject);
 		Kit.Tween<UITweener>(pause.soundPanel, 0.3f, pause, "completeSettingsShow");
 		GameObject settingsHide = Kit.Tweened("SettingsHide", pause.soundPanel, 0.3f, pause, "completeSettingsHide");
-		pause.soundKnob = Knob("SoundKnob", pause.soundPanel, 300f, pause.gameObject, "updateSound");
-		pause.musicKnob = Knob("MusicKnob", pause.soundPanel, 600f, pause.gameObject, "updateMusic");
+		pause.soundKnob = Kit.Knob("SoundKnob", pause.soundPanel, new Vector3(300f, 200f, 0f), pause.gameObject, "updateSound");
+		pause.musicKnob = Kit.Knob("MusicKnob", pause.soundPanel, new Vector3(600f, 200f, 0f), pause.gameObject, "updateMusic");
 
 		CompletePanel complete = Kit.Make<CompletePanel>("CompletePanel", ui, p =>
 		{

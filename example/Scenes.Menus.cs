@@ -7,8 +7,7 @@ public static partial class Scenes
 	/// element00..element11) in a scroll view, the swap tween and the back button.</summary>
 	static partial void LevelSelect()
 	{
-		GameObject root = Kit.Obj("UIRoot");
-		root.layer = Kit.UILayer;
+		GameObject root = Kit.UIRoot();
 		LevelSelect select = Kit.Make<LevelSelect>("LevelSelect", root);
 		select.packs = Kit.Make<UITable>("Packs", select.gameObject);
 		string[] skins = { "Locked", "Unlocked", "Selected" };
@@ -45,15 +44,14 @@ public static partial class Scenes
 			t.refreshOnAwake = true;
 		});
 		select.tween1 = Kit.Tween<UITweener>(select.levels.gameObject, 0.3f, select, "tween1Complete");
-		Kit.Make<NavigateToScene>("BackButton", root, n => n.sceneName = "Titlescreen");
+		Kit.Navigate("BackButton", root, "Titlescreen");
 	}
 
 	/// <summary>Garage: five cars (only Car1 shown) with their skin materials, the buy and arrow
 	/// buttons, and the ShowBuy / ShowError tweens.</summary>
 	static partial void Garage()
 	{
-		GameObject root = Kit.Obj("UIRoot");
-		root.layer = Kit.UILayer;
+		GameObject root = Kit.UIRoot();
 		GameObject[] cars = new GameObject[5];
 		for (int i = 0; i < cars.Length; i++)
 		{

@@ -3,19 +3,6 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	static GameObject StartRoot()
-	{
-		GameObject root = Kit.Obj("UIRoot");
-		root.layer = Kit.UILayer;
-		Kit.Add<UICamera>(Kit.Obj("UICamera", root)).gameObject.AddComponent<Camera>();
-		return root;
-	}
-
-	static NavigateToScene StartNav(string name, GameObject parent, string scene)
-	{
-		return Kit.Make<NavigateToScene>(name, parent, n => n.sceneName = scene);
-	}
-
 	/// <summary>Preloader: the persistent managers, the intro (2 s, then endAnimation), WebPreloader
 	/// and a more-games button; the Transition and PurchaseFailed prefabs.</summary>
 	static partial void Preloader()
@@ -46,7 +33,7 @@ public static partial class Scenes
 			w.cobrandUrls = Kit.Array("", "https://fog.example.com", "https://zensavia.example.com", "https://y8.example.com", "https://pridaragames.example.com");
 			w.moreGamesUrl = "https://games.example.com/?zone=";
 		});
-		GameObject root = StartRoot();
+		GameObject root = Kit.UIRoot();
 		Preloader preloader = Kit.Make<Preloader>("Preloader", root);
 		Kit.Tween<UITweener>(preloader.gameObject, 2f, preloader, "endAnimation").enabled = true;
 		Kit.Make<WebPreloader>("WebPreloader", root, w => w.thumbsObject = Kit.Obj("Thumbs", w.gameObject));
@@ -63,12 +50,12 @@ public static partial class Scenes
 		cam.transform.position = new Vector3(0f, 3f, -8f);
 		Kit.Add<Camera>(cam);
 		RotateCamera rotate = Kit.Add<RotateCamera>(cam, r => r.target = car.transform);
-		GameObject root = StartRoot();
+		GameObject root = Kit.UIRoot();
 		Kit.Add<ScaleStretch>(root, s => s.panelRect = new Vector2(1280f, 720f));
 		Kit.Make<RotateCameraButton>("RotateButton", root, b => b.cam = rotate);
 		string[,] menu = { { "PlayButton", "LevelSelect" }, { "SettingsButton", "Settings" }, { "CreditsButton", "Credits" } };
 		for (int i = 0; i < menu.GetLength(0); i++)
-			Kit.Add<ButtonSound>(StartNav(menu[i, 0], root, menu[i, 1]).gameObject);
+			Kit.Add<ButtonSound>(Kit.Navigate(menu[i, 0], root, menu[i, 1]).gameObject);
 		Kit.Add<ButtonHidePlatform>(Kit.Make<MoreGamesButtonPlatform>("MoreGamesButton", root).gameObject);
 		Kit.Make<ButtonSimpleUrl>("SiteButton", root, b => b.url = "https://www.example.com");
 		GameObject cobrand = Kit.Sprite("CobrandButton", root).gameObject;
@@ -79,41 +66,27 @@ public static partial class Scenes
 			f => f.textures = Kit.Array(new Texture("logo_1"), new Texture("logo_2"), new Texture("logo_3")));
 	}
 
-	static UICustomKnob StartKnob(string name, GameObject parent, Vector3 at, GameObject target, string method)
-	{
-		GameObject go = Kit.Obj(name, parent);
-		go.transform.position = at;
-		return Kit.Add<UICustomKnob>(go, k =>
-		{
-			k.knobSprite = Kit.Sprite("Knob", go, "knob");
-			k.circularBar = Kit.Sprite("Bar", go, "knob_bar");
-			k.knobSprite.transform.position = k.circularBar.transform.position = at;
-			k.targetObject = target;
-			k.onValueChange = method;
-		});
-	}
-
 	/// <summary>Settings: the sound and music knobs, the analytics toggle, the reset buttons and back.</summary>
 	static partial void Settings()
 	{
-		GameObject root = StartRoot();
+		GameObject root = Kit.UIRoot();
 		Settings settings = Kit.Make<Settings>("Settings", root);
-		settings.soundSlider = StartKnob("SoundKnob", root, new Vector3(300f, 200f, 0f), settings.gameObject, "updateSound");
-		settings.musicSlider = StartKnob("MusicKnob", root, new Vector3(700f, 200f, 0f), settings.gameObject, "updateMusic");
+		settings.soundSlider = Kit.Knob("SoundKnob", root, new Vector3(300f, 200f, 0f), settings.gameObject, "updateSound");
+		settings.musicSlider = Kit.Knob("MusicKnob", root, new Vector3(700f, 200f, 0f), settings.gameObject, "updateMusic");
 		settings.analyticsCheck = Kit.Make<UIToggle>("AnalyticsToggle", root, t => t.onChange = Kit.Calls(settings, "disableAnalytics"));
 		Kit.Add<UIButton>(Kit.Sprite("ResetProgressButton", root, "reset_progress").gameObject);
 		Kit.Add<UIButton>(Kit.Sprite("ResetTransactionsButton", root, "reset_transactions").gameObject);
-		StartNav("BackButton", root, "Titlescreen");
+		Kit.Navigate("BackButton", root, "Titlescreen");
 	}
 
 	/// <summary>Credits: the games table with Game1 and Game2 and back.</summary>
 	static partial void Credits()
 	{
-		GameObject root = StartRoot();
+		GameObject root = Kit.UIRoot();
 		Credits credits = Kit.Make<Credits>("Credits", root);
 		credits.table = Kit.Make<UITable>("Table", credits.gameObject);
 		for (int i = 0; i < credits.gameUrls.Length; i++)
 			credits.gameUrls[i].gameObject = Kit.Sprite("Game" + (i + 1), credits.table.gameObject, "game" + (i + 1)).gameObject;
-		StartNav("BackButton", root, "Titlescreen");
+		Kit.Navigate("BackButton", root, "Titlescreen");
 	}
 }
