@@ -20,6 +20,7 @@ static class Program
 			try { Run(line.Split(' ', StringSplitOptions.RemoveEmptyEntries)); }
 			catch (Exception e) { Host.Print("? " + e.Message); }
 		}
+		PlayerPrefs.Save(); // the engine writes them as the player closes
 		return 0;
 	}
 
@@ -73,8 +74,12 @@ static class Program
 			if (c is UIWidget && ((UIWidget)c).alpha < 1f) s.Append(" alpha=").Append(((UIWidget)c).alpha);
 			if (c is UIToggle) s.Append(((UIToggle)c).value ? " (on)" : " (off)");
 			if (c is UICustomKnob) s.Append(" value=").Append(((UICustomKnob)c).value.ToString("F2"));
+			if (c is Camera) s.Append(" fov=").Append(((Camera)c).fieldOfView.ToString("F1"));
+			if (c is Renderer && ((Renderer)c).material != null) s.Append(" material=").Append(((Renderer)c).material.name);
+			if (c is UITexture && ((UITexture)c).mainTexture != null) s.Append(" texture=").Append(((UITexture)c).mainTexture.name);
 		}
 		if (go.transform.position.magnitude > 0f) s.Append(" at ").Append(go.transform.position);
+		if (go.transform.eulerAngles.magnitude > 0f) s.Append(" turned ").Append(go.transform.eulerAngles);
 		if (go.transform.localScale.x != 1f) s.Append(" scale ").Append(go.transform.localScale.x.ToString("F2"));
 		Host.Print(s.ToString());
 		foreach (Transform child in go.transform)

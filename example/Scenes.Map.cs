@@ -39,7 +39,7 @@ public static partial class Scenes
 
 		GameObject car = parking.playerCar = Kit.Obj("PlayerCar");
 		Kit.Add<Rigidbody>(car);
-		Kit.Add<CarController>(car, c => c.maxSpeed = 4f); // under the 5 units/s a spot accepts
+		Kit.Add<CarController>(car);
 		Kit.Add<CarCollision>(car);
 		CarSkinElement[] skins = new CarSkinElement[5];
 		for (int i = 0; i < skins.Length; i++)

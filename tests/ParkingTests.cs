@@ -14,7 +14,8 @@ public class ParkingTests : GameTest
 		return DataManager.Instance.persistentObject.activeLevels[pack][level];
 	}
 
-	/// <summary>A crash costs a life; parking in the spot then wins, showing and saving two stars.</summary>
+	/// <summary>A crash costs a life; full throttle through the spot does not park, braking in it wins,
+	/// showing and saving two stars.</summary>
 	[Fact]
 	public void CrashThenParkWinsWithTwoStars()
 	{
@@ -25,7 +26,12 @@ public class ParkingTests : GameTest
 		Assert.True(Shown("HitCar"));
 		Assert.False(Shown("Life1"));
 		Host.SetAxis("Vertical", 1f);
-		Host.Run(8f);
+		Host.Run(3.5f);
+		Assert.InRange(parking.playerCar.transform.position.z, 18.2f, 21.8f);
+		Assert.Equal(ParkingManager.ParkingState.Game, parking.currentState);
+		Host.SetAxis("Vertical", 0f);
+		Host.SetKey(KeyCode.Space, true);
+		Host.Run(4f);
 		Assert.Equal(ParkingManager.ParkingState.Win, parking.currentState);
 		Assert.False(Shown("HitCar"));
 		Assert.True(Shown("CompletePanel"));
@@ -78,7 +84,6 @@ public class ParkingTests : GameTest
 		ParkingManager parking = Play(0, 8);
 		Transform car = parking.playerCar.transform;
 		CarController engine = parking.playerCar.GetComponent<CarController>();
-		engine.maxSpeed = 8f;
 		void At(float z, float heading, float speed = 0f, ParkingManager.ParkingState state = ParkingManager.ParkingState.Game)
 		{
 			car.position = new Vector3(480f, 0f, z);
@@ -111,13 +116,14 @@ public class ParkingTests : GameTest
 		Assert.Equal(time, parking.levelTime);
 	}
 
-	/// <summary>Winning the last level of the last pack (map 4, level 9) shows the end panel.</summary>
+	/// <summary>Winning the last level of the last pack (map 4, level 9), at half throttle through
+	/// both spots, shows the end panel.</summary>
 	[Fact]
 	public void LastLevelShowsTheEndPanel()
 	{
 		ParkingManager parking = Play(2, 11);
 		Assert.Equal(new Vector3(480f, 0f, 0f), parking.playerCar.transform.position);
-		Host.SetAxis("Vertical", 1f);
+		Host.SetAxis("Vertical", 0.5f);
 		Host.Run(9f);
 		Assert.True(Shown("EndPanel"));
 		Assert.False(Shown("CompletePanel"));

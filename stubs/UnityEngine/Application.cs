@@ -11,7 +11,7 @@ namespace UnityEngine
 {
 	public static class Application
 	{
-		static string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "parking");
+		static string dataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "parking");
 		public static string loadedLevelName = string.Empty;
 		public static int loadedLevel;
 		public static bool isPlaying = true;
