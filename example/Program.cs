@@ -20,7 +20,7 @@ static class Program
 			try { Run(line.Split(' ', StringSplitOptions.RemoveEmptyEntries)); }
 			catch (Exception e) { Host.Print("? " + e.Message); }
 		}
-		PlayerPrefs.Save(); // the engine writes them as the player closes
+		PlayerPrefs.Save(); // the engine writes them as the player closes, on quit or end of input
 		return 0;
 	}
 

@@ -28,7 +28,6 @@ namespace UnityEngine
 		public static void Quit()
 		{
 			Host.Print("Application.Quit");
-			PlayerPrefs.Save();
 			Host.QuitRequested = true;
 		}
 	}
