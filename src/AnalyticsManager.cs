@@ -139,16 +139,12 @@ public class AnalyticsManager : CustomUnitySingletonPersistent<AnalyticsManager>
 							temp = 2000;
 						if(SystemInfo.graphicsPixelFillrate < 10000)
 							temp = 1000;
-						else
 						if(SystemInfo.graphicsPixelFillrate <  4000)
 							temp =  500;
-						else
 						if(SystemInfo.graphicsPixelFillrate <  1300)
 							temp =  100;
-						else
 						if(SystemInfo.graphicsPixelFillrate <   200)
 							temp =   20;
-						else
 						if(SystemInfo.graphicsPixelFillrate <   100)
 							temp =   10;
 						

@@ -114,12 +114,12 @@ public class CustomSpriteAnimation : MonoBehaviour
 				
 				mIndex+=direction;
 				
-				if (mIndex >= mSpriteNames.Count || mIndex<=0)
+				if (mIndex >= mSpriteNames.Count || mIndex<0)
 				{
 					
 					if (loop)
 					{
-						mIndex = (mIndex<=0) ? mSpriteNames.Count-1 : 0;
+						mIndex = (mIndex<0) ? mSpriteNames.Count-1 : 0;
 					}
 					else
 					{

@@ -31,7 +31,8 @@ public class CustomUnitySingletonPersistent<T> : MonoBehaviour where T : Compone
 		// Called before the duplicate check, so even an object that is about to be destroyed is
 		// first marked to survive loads.
 		UnityEngine.Object.DontDestroyOnLoad(base.gameObject);
-		if (CustomUnitySingletonPersistent<T>._instance == null)
+		// The instance may already be this component, when Instance was read before this Awake.
+		if (CustomUnitySingletonPersistent<T>._instance == null || CustomUnitySingletonPersistent<T>._instance == this)
 		{
 			CustomUnitySingletonPersistent<T>._instance = (this as T);
 			// CustomAwake runs only on the instance that is kept.

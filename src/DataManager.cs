@@ -24,7 +24,7 @@ public class DataManager : CustomSingleton<DataManager> {
 	public PersistentObjectData persistentObject {
 		get{ 
 	
-			// Loaded once from PlayerPrefs and then cached; later reads return the same object.
+			// Loaded once from PlayerPrefs and then cached until deleteProgress; later reads return the same object.
 			if(_persistentObject == null) {
 				string tempString = PlayerPrefs.GetString(PERSISTENT_DATA_TAG);
 				if(!string.IsNullOrEmpty(tempString)) {
@@ -42,6 +42,7 @@ public class DataManager : CustomSingleton<DataManager> {
 
 	public void deleteProgress() {
 		PlayerPrefs.DeleteKey(PERSISTENT_DATA_TAG);
+		_persistentObject = null;
 	}
 
 	/// <summary>

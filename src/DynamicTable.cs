@@ -19,6 +19,7 @@ public class DynamicTable : MonoBehaviour
 	
 	
 	private UITable uiTable = null;
+	[SerializeField, HideInInspector]
 	private bool isPrefab = false;
 	private GameObject firstElement = null;
 	

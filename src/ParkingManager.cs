@@ -166,8 +166,8 @@ public class ParkingManager : CustomUnitySingleton<ParkingManager>
 	
 	public void carCollision()
 	{
-		// Ignored once health reaches zero, so hits after a loss change nothing.
-		if (health > 0) {
+		// Ignored once health reaches zero, after a win and while paused, so those hits change nothing.
+		if (health > 0 && currentState != ParkingState.Win && currentState != ParkingState.Pause) {
 			LevelUIManager.Instance.hitCar();
 			
 			// lifeLost gets the number of lives lost before this hit: 0, then 1, then 2.

@@ -37,6 +37,11 @@ public class ParkingTests : GameTest
 		Assert.True(Shown("CompletePanel"));
 		Assert.Equal(Vector3.one, Find("Star2").transform.localScale);
 		Assert.Equal(Vector3.zero, Find("Star3").transform.localScale);
+		Send("PlayerCar", "OnCollisionEnter");
+		Send("PlayerCar", "OnCollisionEnter");
+		Host.Run(1f);
+		Assert.Equal((ParkingManager.ParkingState.Win, 2), (parking.currentState, parking.health));
+		Assert.False(Shown("FailPanel"));
 		Assert.Equal(2, SavedStars(0, 0));
 	}
 

@@ -36,6 +36,7 @@ public class ProgressTests : GameTest
 		Assert.All(loaded.activeLevels, pack => Assert.All(pack, stars => Assert.Equal(0, stars)));
 		Assert.Equal(new List<bool> { true, true }, loaded.boughtCars);
 		DataManager.Instance.deleteProgress();
+		DataManager.Instance.saveProgress();
 		Assert.Equal(new List<bool> { true }, ScriptableObject.CreateInstance<DataManager>().persistentObject.boughtCars);
 	}
 

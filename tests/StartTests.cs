@@ -3,7 +3,7 @@ using Xunit;
 
 public class StartTests : GameTest
 {
-	/// <summary>The preloader's end goes through a transition to the title screen; the first start saves progress.</summary>
+	/// <summary>The preloader's end goes through a transition to the title screen; the first start saves progress; a manager read before it wakes stays.</summary>
 	[Fact]
 	public void StartGoesThroughATransitionToTheTitlescreen()
 	{
@@ -16,6 +16,10 @@ public class StartTests : GameTest
 		Assert.DoesNotContain(Host.Objects, o => o.name == "Transition(Clone)");
 		Restart();
 		Assert.True(PlayerPrefs.HasKey("persistantDataTag"));
+
+		GameManager early = null;
+		Host.Build(() => { Kit.Make<GameManager>("GameManager"); early = GameManager.Instance; });
+		Assert.True(early != null);
 	}
 
 	/// <summary>Buttons change scenes through transitions; the seventh navigation asks for a rating.</summary>

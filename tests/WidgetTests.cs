@@ -146,6 +146,11 @@ public class WidgetTests : GameTest
 		table.number = 5;
 		table.refresh();
 		Assert.Equal(Names(5), table.transform.Select(t => t.gameObject.name));
+
+		DynamicTable made = null;
+		Host.Build(() => made = Kit.Make<DynamicTable>("Made", null, t => { t.element = Kit.Prefab("Cell"); t.number = 2; t.refreshOnAwake = true; }));
+		GameObject copy = (GameObject)Object.Instantiate(made.gameObject);
+		Assert.Equal(Names(2), copy.transform.Select(t => t.gameObject.name));
 	}
 
 	/// <summary>Level buttons hide zero stars; pack buttons show one skin each; the list scrolls.</summary>
