@@ -15,7 +15,7 @@ public class ParkingTests : GameTest
 	}
 
 	/// <summary>A crash costs a life; full throttle through the spot does not park, braking in it wins,
-	/// showing and saving two stars.</summary>
+	/// showing and saving two stars; crashes after the win change nothing.</summary>
 	[Fact]
 	public void CrashThenParkWinsWithTwoStars()
 	{
