@@ -13,7 +13,7 @@ public class CustomUnitySingleton<T> : MonoBehaviour where T : Component
 			{
 				// Reuses a component already in the scene before creating anything; the search
 				// only runs while the cached instance is null.
-				CustomUnitySingleton<T>._instance = (T)((object)UnityEngine.Object.FindObjectOfType(typeof(T)));
+				CustomUnitySingleton<T>._instance = (T)UnityEngine.Object.FindObjectOfType(typeof(T));
 				if (CustomUnitySingleton<T>._instance == null)
 				{
 					GameObject gameObject = new GameObject();
@@ -28,6 +28,6 @@ public class CustomUnitySingleton<T> : MonoBehaviour where T : Component
 	{
 		// Clearing on destroy lets the next Instance call find or create a fresh one after a scene
 		// change.
-		CustomUnitySingleton<T>._instance = (T)((object)null);
+		CustomUnitySingleton<T>._instance = null;
 	}
 }

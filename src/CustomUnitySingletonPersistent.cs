@@ -11,7 +11,7 @@ public class CustomUnitySingletonPersistent<T> : MonoBehaviour where T : Compone
 		{
 			if (CustomUnitySingletonPersistent<T>._instance == null)
 			{
-				CustomUnitySingletonPersistent<T>._instance = (T)((object)UnityEngine.Object.FindObjectOfType(typeof(T)));
+				CustomUnitySingletonPersistent<T>._instance = (T)UnityEngine.Object.FindObjectOfType(typeof(T));
 				if (CustomUnitySingletonPersistent<T>._instance == null)
 				{
 					// The created holder is hidden and not saved, so it stays out of the hierarchy

@@ -17,14 +17,14 @@ public class TypesSerialize
     /// </summary>
     public static List<Type> GetTypes(Type attribute)
     {
-        if (!_types.ContainsKey(attribute as Type))
+        if (!_types.ContainsKey(attribute))
         {
-            _types[attribute as Type] = AppDomain.CurrentDomain.GetAssemblies()
+            _types[attribute] = AppDomain.CurrentDomain.GetAssemblies()
                 .SelectMany((Assembly asm) => asm.GetTypes())
                 .Where((Type tp) => tp.IsDefined(attribute, false))
                 .ToList();
         }
-        return _types[attribute as Type];
+        return _types[attribute];
     }
 
     /// <summary>
