@@ -103,7 +103,6 @@ public class CustomSpriteAnimation : MonoBehaviour
 		{
 			// Uses the NGUI real-time delta, not the scaled frame time.
 			mDelta+=RealTime.deltaTime;
-			float delay = mDelay;
 			if (delay <= mDelta)
 			{
 				

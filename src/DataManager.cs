@@ -33,7 +33,7 @@ public class DataManager : CustomSingleton<DataManager> {
 					}
 				} else {
 					// Nothing saved yet, so start from the constructor's defaults.
-					_persistentObject = new PersistentObjectData();;
+					_persistentObject = new PersistentObjectData();
 				}
 			}
 			return _persistentObject;
@@ -65,8 +65,7 @@ public class DataManager : CustomSingleton<DataManager> {
 	public void saveProgress(bool hasToSave = true) {
 		
 		if(_persistentObject != null) {
-			string tempString = UnitySerializer.JSONSerialize(_persistentObject);
-			PlayerPrefs.SetString(PERSISTENT_DATA_TAG,tempString);
+			PlayerPrefs.SetString(PERSISTENT_DATA_TAG,UnitySerializer.JSONSerialize(_persistentObject));
 			if(hasToSave) {
 				PlayerPrefs.Save();
 			}

@@ -23,9 +23,7 @@ public class FpsCounter : MonoBehaviour
      
 		if (timeleft <= 0.0f){
 			float fps = accum / frames;
-			string format = string.Format("{0:F2} FPS",fps);
-			
-			GetComponent<UILabel>().text = format;
+			GetComponent<UILabel>().text = string.Format("{0:F2} FPS",fps);
 
 			// Below 10 red, below 30 yellow, otherwise green.
 			if(fps < 10f){

@@ -36,13 +36,11 @@ public class FramesAnimation : MonoBehaviour {
         if (mActive && textures.Length > 1 && direction != 0)
         {
             mDelta += RealTime.deltaTime;
-            float time = delay;
-
-            if (time <= mDelta)
+            if (delay <= mDelta)
             {
                 // Carries the extra time over to the next frame; with delay 0 it resets so one
                 // frame advances per Update.
-                mDelta = (time > 0f) ? mDelta - time : 0f;
+                mDelta = (delay > 0f) ? mDelta - delay : 0f;
                 mIndex += direction;
 
                 if (mIndex >= textures.Length || mIndex < 0)
