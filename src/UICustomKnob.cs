@@ -115,7 +115,7 @@ public class UICustomKnob : MonoBehaviour {
 			Vector3 screenPos = uiCamera.WorldToScreenPoint(knobSprite.transform.position);
 			// Converts radians to degrees for the angle from the touch to the knob's screen
 			// centre.
-			return (360f/2f/Mathf.PI) * Mathf.Atan2(screenPos.y-currentTouch.pos.y, screenPos.x-currentTouch.pos.x);
+			return Mathf.Rad2Deg * Mathf.Atan2(screenPos.y-currentTouch.pos.y, screenPos.x-currentTouch.pos.x);
 		}
 	}
 }
