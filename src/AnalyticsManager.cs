@@ -134,21 +134,21 @@ public class AnalyticsManager : CustomUnitySingletonPersistent<AnalyticsManager>
 					{
 						// The label is the fill rate rounded down to a multiple of the chosen
 						// step, e.g. 12345 with a step of 2000 gives 12000.
-						int temp = 5000;
+						int fillrateStep = 5000;
 						if(SystemInfo.graphicsPixelFillrate < 40000)
-							temp = 2000;
+							fillrateStep = 2000;
 						if(SystemInfo.graphicsPixelFillrate < 10000)
-							temp = 1000;
+							fillrateStep = 1000;
 						if(SystemInfo.graphicsPixelFillrate <  4000)
-							temp =  500;
+							fillrateStep =  500;
 						if(SystemInfo.graphicsPixelFillrate <  1300)
-							temp =  100;
+							fillrateStep =  100;
 						if(SystemInfo.graphicsPixelFillrate <   200)
-							temp =   20;
+							fillrateStep =   20;
 						if(SystemInfo.graphicsPixelFillrate <   100)
-							temp =   10;
+							fillrateStep =   10;
 						
-						gua.sendEventHit("SystemInfo_since_v001", "graphicsPixelFillrate", (temp * (SystemInfo.graphicsPixelFillrate / temp)).ToString(), SystemInfo.graphicsPixelFillrate);
+						gua.sendEventHit("SystemInfo_since_v001", "graphicsPixelFillrate", (fillrateStep * (SystemInfo.graphicsPixelFillrate / fillrateStep)).ToString(), SystemInfo.graphicsPixelFillrate);
 					}
 					gua.sendEventHit("SystemInfo_since_v001", "deviceType", SystemInfo.deviceType.ToString());
 					// Rounded down to a multiple of 512 for the label.

@@ -19,13 +19,13 @@ public static class CompressionHelper
 			{
 				case "ZipStream":
 					BinaryWriter binaryWriter = new BinaryWriter(mStream);
-					DeflaterOutputStream gZipStream = new DeflaterOutputStream(mStream);
+					DeflaterOutputStream deflaterStream = new DeflaterOutputStream(mStream);
 					// The plain length goes ahead of the deflate stream so the reader can size its
 					// buffer before inflating.
 					binaryWriter.Write(data.Length);
-					gZipStream.Write(data, 0, data.Length);
-					gZipStream.Flush();
-					gZipStream.Close();
+					deflaterStream.Write(data, 0, data.Length);
+					deflaterStream.Flush();
+					deflaterStream.Close();
 					break;
 				default:
 					break;
@@ -43,14 +43,14 @@ public static class CompressionHelper
 		{
 			// Skips the ten characters of the "ZipStream:" tag. Any other prefix returns null.
 			MemoryStream mStream = new MemoryStream(Convert.FromBase64String(data.Substring(10)));
-			InflaterInputStream gZipStream = new InflaterInputStream(mStream);
+			InflaterInputStream inflaterStream = new InflaterInputStream(mStream);
 			BinaryReader binaryReader = new BinaryReader(mStream);
 			// Reads the length through the shared stream before the inflater starts, matching the
 			// write order.
 			int length = binaryReader.ReadInt32();
 			uncompressedData = new byte[length];
-			gZipStream.Read(uncompressedData, 0, length);
-			gZipStream.Close();
+			inflaterStream.Read(uncompressedData, 0, length);
+			inflaterStream.Close();
 			mStream.Close();
 		}
 

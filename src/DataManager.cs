@@ -26,9 +26,9 @@ public class DataManager : CustomSingleton<DataManager> {
 	
 			// Loaded once from PlayerPrefs and then cached until deleteProgress; later reads return the same object.
 			if(_persistentObject == null) {
-				string tempString = PlayerPrefs.GetString(PERSISTENT_DATA_TAG);
-				if(!string.IsNullOrEmpty(tempString)) {
-					using(Stream stream = generateStreamFromString(tempString)) {
+				string savedJson = PlayerPrefs.GetString(PERSISTENT_DATA_TAG);
+				if(!string.IsNullOrEmpty(savedJson)) {
+					using(Stream stream = generateStreamFromString(savedJson)) {
 						_persistentObject = (PersistentObjectData)UnitySerializer.JSONDeserialize(stream);
 					}
 				} else {

@@ -103,12 +103,12 @@ public class DynamicTable : MonoBehaviour
 		{
 			for (int i = elementsList.Count; i<number; i++)
 			{
-				GameObject aux = NGUITools.AddChild(this.gameObject, element); 
+				GameObject elementCopy = NGUITools.AddChild(this.gameObject, element); 
 				// Names pad to two digits, e.g. index 7 gives "element07"; 100 and above grow to
 				// three.
-				aux.name = NAME_PREFIX+i.ToString("00");
+				elementCopy.name = NAME_PREFIX+i.ToString("00");
 				
-				elementsList.Add(aux);
+				elementsList.Add(elementCopy);
 			}
 			
 			if (uiTable!=null) uiTable.Reposition();

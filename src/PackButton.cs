@@ -6,7 +6,7 @@ public class PackButton : MonoBehaviour {
     public UISprite[] sprites;
     public string[] prefix;
 
-    private int old = -1;
+    private int shownSkin = -1;
 
     void Awake()
     {
@@ -17,20 +17,20 @@ public class PackButton : MonoBehaviour {
     }
 
 	/// <summary>
-	/// i selects the skin state and index sets the sprite number; skins, sprites and prefix must
+	/// skin picks the skin to show and index sets the sprite number; skins, sprites and prefix must
 	/// share the same indices.
 	/// </summary>
-	public void setInstance(int i, int index){
-        if (old != -1)
+	public void setInstance(int skin, int index){
+        if (shownSkin != -1)
         {
-            skins[old].SetActive(false);
+            skins[shownSkin].SetActive(false);
         }
-        old = i;
-		skins [i].SetActive (true);
+        shownSkin = skin;
+		skins [skin].SetActive (true);
 
-        if (sprites[i] != null)
+        if (sprites[skin] != null)
         {
-            sprites[i].spriteName = prefix[i] + index;
+            sprites[skin].spriteName = prefix[skin] + index;
         }
 	}
 }

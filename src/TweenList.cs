@@ -13,13 +13,13 @@ public class TweenList : MonoBehaviour
 	{
 		foreach(CustomNguiTween tweenGroup in localTweens)
 		{
-			foreach(GameObject _tween in tweenGroup.tweens)
+			foreach(GameObject tweenObject in tweenGroup.tweens)
 			{
-				UITweener[] tmp = _tween.GetComponents<UITweener>();
-				foreach(UITweener t in tmp)
+				UITweener[] tweeners = tweenObject.GetComponents<UITweener>();
+				foreach(UITweener t in tweeners)
 				{
 					// A component holding a single tweener is added whatever its group number.
-					if(t.tweenGroup == tweenGroup.tweenGroup || tmp.Length == 1)
+					if(t.tweenGroup == tweenGroup.tweenGroup || tweeners.Length == 1)
 					{
 						tweenGroup.listTween.Add(t);
 					}
